@@ -77,15 +77,16 @@ namespace ClientLoader
             }
             else
             {
-                // The menu is added back before the sizes are restored.
+                // The menu and the border are added back before the sizes are restored, so that
+                // the border does not shrink the restored client area.
                 this.Controls.Add(mainMenu_);
+                this.FormBorderStyle = FormBorderStyle.Sizable;
+                this.TopMost = false;
+
                 this.ClientSize = this.last_window_size_;
                 this.Location = this.last_window_location_;
                 this.flashPlayer_.Size = this.last_size_;
                 this.flashPlayer_.Location = this.last_location_;
-
-                this.FormBorderStyle = FormBorderStyle.Sizable;
-                this.TopMost = false;
             }
 
             this.ResumeLayout(false);
