@@ -41,7 +41,7 @@ namespace ClientLoader
 			[ XmlElement( "server_host" ) ]
 			public string server_host_ = "game.example";
 			[ XmlElement( "server_port" ) ]
-			public string server_port = "9775";
+			public string server_port_ = "9775";
 			[ XmlElement( "md5_cache_name" ) ]
 			public string md5_cache_name_ = "cache.db";
 			[ XmlElement( "cache_invalidate_interval_hrs" ) ]

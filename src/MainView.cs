@@ -253,7 +253,7 @@ namespace ClientLoader
 
             this.flashPlayer_.LoadMovie(0, local);
             this.flashPlayer_.SetVariable("var_host", GlobalSettings.Instance().data.server_host_);
-            this.flashPlayer_.SetVariable("var_port", GlobalSettings.Instance().data.server_port);
+            this.flashPlayer_.SetVariable("var_port", GlobalSettings.Instance().data.server_port_);
             // Re-enables the title-bar name poll for the newly loaded movie.
             this.check_name_ = true;
         }
