@@ -224,7 +224,7 @@ namespace ClientLoader
             this.flashPlayer_ = new AxShockwaveFlashObjects.AxShockwaveFlash();
 
             this.flashPlayer_.BeginInit();
-            this.flashPlayer_.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right));
+            this.flashPlayer_.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.flashPlayer_.Enabled = true;
             // The player's initial state comes from the form's resources under the key
             // "flashPlayer_.OcxState".
