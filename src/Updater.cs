@@ -107,7 +107,7 @@ namespace ClientLoader
 		}
 		/// <summary>
 		/// main download method, that ensures that file is downloaded,
-		/// in case of exception - attempts to resume again (does_sleep())
+		/// in case of exception - attempts to resume again (do_sleep())
 		/// </summary>
 		private bool download_file( string href )
 		{
