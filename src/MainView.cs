@@ -165,8 +165,8 @@ namespace ClientLoader
 
         private void оПрограммеToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            Form form = new AboutBox();
-            form.ShowDialog(this);
+            using (Form form = new AboutBox())
+                form.ShowDialog(this);
         }
 
         private void вызовТехподдержкиToolStripMenuItem1_Click(object sender, EventArgs e)
